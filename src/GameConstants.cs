@@ -1,0 +1,5 @@
+public class GameConstants {
+
+	public static int gameMode = 1;
+
+}

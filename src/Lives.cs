@@ -1,0 +1,5 @@
+public class Lives {
+
+	public static int lifeCount = 3;
+
+}
