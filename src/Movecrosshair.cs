@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -67,7 +68,7 @@ public class Movecrosshair : MonoBehaviour
 		{
 			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch (0).position);
 			RaycastHit[] hits;
-			hits = Physics.RaycastAll(ray,Mathf.Infinity);
+			hits = Physics.RaycastAll(ray,Mathf.Infinity).OrderBy (h => h.distance).ToArray ();
 			// Needs two hits: a character counts only when the second hit is the crosshair, so
 			// both must lie under the touch.
 			if (hits.Length > 1) {

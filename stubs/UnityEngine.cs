@@ -33,7 +33,7 @@ namespace UnityEngine
 
 	public record struct Ray (Vector3 origin);
 
-	public record struct RaycastHit (Collider collider)
+	public record struct RaycastHit (Collider collider, float distance)
 	{
 		public Transform transform => collider.transform;
 	}
@@ -125,7 +125,7 @@ namespace UnityEngine
 	public class Camera : Component
 	{
 		public static Camera main;
-		public Ray ScreenPointToRay (Vector3 position) => new (ScreenToWorldPoint (position with { z = 0 }));
+		public Ray ScreenPointToRay (Vector3 position) => new (ScreenToWorldPoint (position));
 		public Vector3 ScreenToWorldPoint (Vector3 position) => transform.position + new Vector3 ((position.x - 640) / 100, (position.y - 360) / 100, position.z);
 	}
 
@@ -133,11 +133,11 @@ namespace UnityEngine
 	{
 		public static RaycastHit[] RaycastAll (Ray ray, float maxDistance) => Engine.Components ().OfType<Collider> ()
 			.Where (c => Engine.Within ((c.transform.position - ray.origin) with { z = 0 }, c.size))
-			.OrderBy (c => c.transform.position.z).Select (c => new RaycastHit (c)).ToArray ();
+			.Select (c => new RaycastHit (c, c.transform.position.z - ray.origin.z)).ToArray ();
 
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo)
 		{
-			hitInfo = RaycastAll (ray, Mathf.Infinity).FirstOrDefault ();
+			hitInfo = RaycastAll (ray, Mathf.Infinity).OrderBy (h => h.distance).FirstOrDefault ();
 			return hitInfo.collider != null;
 		}
 	}
