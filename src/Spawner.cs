@@ -20,7 +20,7 @@ public class Spawner : MonoBehaviour
 		int randomcharcter = Random.Range (0, enemies.Length);
 		// z is the prefab index, so each type walks at its own depth, e.g. index 2 at z = 2.
 		Vector3 randPos = new Vector3(transform.position.x,transform.position.y,randomcharcter);
-		GameObject instantiatedEnemy = (GameObject)Instantiate (enemies [randomcharcter], randPos , transform.rotation);
+		GameObject instantiatedEnemy = Instantiate (enemies [randomcharcter], randPos , transform.rotation);
 		MoveCharacter instanceScript = instantiatedEnemy.GetComponent<MoveCharacter>();
 		instanceScript.direction = direction;
 		instanceScript.speed = randspeed;

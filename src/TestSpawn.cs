@@ -7,7 +7,7 @@ public class TestSpawn : MonoBehaviour
 	{
 		Debug.Log ("Entered start");
 		// One copy of enemy at the world origin, using this object's rotation.
-		var enemyInstance = Instantiate (enemy, new Vector2 (0,0), transform.rotation) as GameObject;
+		var enemyInstance = Instantiate (enemy, new Vector2 (0,0), transform.rotation);
 		Debug.Log (enemyInstance.name);
 	}
 

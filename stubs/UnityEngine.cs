@@ -48,13 +48,13 @@ namespace UnityEngine
 	{
 		public string name;
 
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			var prefab = (GameObject)original;
+			var prefab = original as GameObject;
 			var copy = new GameObject (prefab.name + "(Clone)") { tag = prefab.tag };
 			(copy.transform.position, copy.transform.rotation) = (position, rotation);
 			prefab.components.ForEach (c => copy.Add ((Component)c.MemberwiseClone ()));
-			return copy;
+			return copy as T;
 		}
 
 		public static void Destroy (GameObject obj) => Engine.doomed.Add (obj);
