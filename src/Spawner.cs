@@ -14,8 +14,8 @@ public class Spawner : MonoBehaviour
 	}
 	void Spawn ()
 	{
-		// Truncated to a whole 5, 6 or 7 seconds between spawns.
-		float randtime = (int)Random.Range(5, 8);
+		// A whole 5, 6 or 7 seconds between spawns.
+		float randtime = Random.Range(5, 8);
 		float randspeed =Random.Range(1f, 4f);
 		int randomcharcter = Random.Range (0, enemies.Length);
 		// z is the prefab index, so each type walks at its own depth, e.g. index 2 at z = 2.
