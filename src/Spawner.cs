@@ -17,10 +17,10 @@ public class Spawner : MonoBehaviour
 		// A whole 5, 6 or 7 seconds between spawns.
 		float randtime = Random.Range(5, 8);
 		float randspeed =Random.Range(1f, 4f);
-		int randomcharcter = Random.Range (0, enemies.Length);
+		int randomIndex = Random.Range (0, enemies.Length);
 		// z is the prefab index, so each type walks at its own depth, e.g. index 2 at z = 2.
-		Vector3 randPos = new Vector3(transform.position.x,transform.position.y,randomcharcter);
-		GameObject instantiatedEnemy = Instantiate (enemies [randomcharcter], randPos , transform.rotation);
+		Vector3 randPos = new Vector3(transform.position.x,transform.position.y,randomIndex);
+		GameObject instantiatedEnemy = Instantiate (enemies [randomIndex], randPos , transform.rotation);
 		MoveCharacter instanceScript = instantiatedEnemy.GetComponent<MoveCharacter>();
 		instanceScript.direction = direction;
 		instanceScript.speed = randspeed;
